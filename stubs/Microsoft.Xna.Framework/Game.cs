@@ -27,8 +27,9 @@ namespace Microsoft.Xna.Framework
             IsFixedTimeStep = true;
             form.StartPosition = FormStartPosition.CenterScreen;
             Mouse.window = form;
-            form.KeyDown += (s, e) => Keyboard.held.Add((Input.Keys)e.KeyCode);
-            form.KeyUp += (s, e) => Keyboard.held.Remove((Input.Keys)e.KeyCode);
+            HashSet<Input.Keys> held = Keyboard.held = new HashSet<Input.Keys>();
+            form.KeyDown += (s, e) => held.Add((Input.Keys)e.KeyCode);
+            form.KeyUp += (s, e) => held.Remove((Input.Keys)e.KeyCode);
             form.Paint += (s, e) => { if (GraphicsDevice != null) e.Graphics.DrawImageUnscaled(GraphicsDevice.BackBuffer, 0, 0); };
             timer.Tick += (s, e) => Tick();
         }
@@ -78,7 +79,8 @@ namespace Microsoft.Xna.Framework
             timer.Stop();
             if (Exiting != null)
                 Exiting(this, EventArgs.Empty);
-            form.Close();
+            // The window closes once the frame that called Exit is over.
+            form.BeginInvoke((Action)form.Close);
         }
 
         protected virtual void Initialize()

@@ -20,7 +20,8 @@ namespace Microsoft.Xna.Framework.Input
 
     public static class Keyboard
     {
-        internal static readonly HashSet<Keys> held = new HashSet<Keys>();
+        // The keys held down on the newest game's window.
+        internal static HashSet<Keys> held = new HashSet<Keys>();
 
         public static KeyboardState GetState()
         {
