@@ -10,8 +10,25 @@ using Xunit;
 
 namespace Game01.Tests
 {
-    public class GameTests
+    /// <summary>Each test leaves the best-score file as it found it.</summary>
+    public class GameTests : IDisposable
     {
+        readonly string file = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Wind Match\\game.txt";
+        readonly string kept;
+
+        public GameTests()
+        {
+            kept = File.Exists(file) ? File.ReadAllText(file) : null;
+        }
+
+        public void Dispose()
+        {
+            if (kept == null)
+                File.Delete(file);
+            else
+                File.WriteAllText(file, kept);
+        }
+
         [Fact]
         public void StartShowsTheBorderlessWelcomeScreen()
         {
@@ -96,39 +113,27 @@ namespace Game01.Tests
         [Fact]
         public void CloseDuringPlayShowsTheScoreboardAndKeepsTheBestScore()
         {
-            string file = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Wind Match\\game.txt";
-            string kept = File.Exists(file) ? File.ReadAllText(file) : null;
             File.Delete(file);
-            try
+            using (SteppedGame game = new SteppedGame())
             {
-                using (SteppedGame game = new SteppedGame())
-                {
-                    game.ClickStart();
-                    game.ClickPicture(game.Sprite<int>("RightNum"));
-                    game.ClickClose();
-                    object scoreboard = game.Get<object>("myScoreboard");
-                    Assert.True(game.Get<bool>("bStop"));
-                    Assert.Equal(2, game.Cues("StarEnd"));
-                    Assert.Equal(10, (int)SteppedGame.Field(scoreboard, "myScore"));
-                    Assert.Equal("10", File.ReadAllText(file).Trim());
-                    Assert.Equal(10, (int)SteppedGame.Field(scoreboard, "MaxScore"));
+                game.ClickStart();
+                game.ClickPicture(game.Sprite<int>("RightNum"));
+                game.ClickClose();
+                object scoreboard = game.Get<object>("myScoreboard");
+                Assert.True(game.Get<bool>("bStop"));
+                Assert.Equal(2, game.Cues("StarEnd"));
+                Assert.Equal(10, (int)SteppedGame.Field(scoreboard, "myScore"));
+                Assert.Equal("10", File.ReadAllText(file).Trim());
+                Assert.Equal(10, (int)SteppedGame.Field(scoreboard, "MaxScore"));
 
-                    File.WriteAllText(file, "50\n");
-                    game.Frames(1);
-                    Assert.Equal("50", File.ReadAllText(file).Trim());
-                    Assert.Equal(50, (int)SteppedGame.Field(scoreboard, "MaxScore"));
+                File.WriteAllText(file, "50\n");
+                game.Frames(1);
+                Assert.Equal("50", File.ReadAllText(file).Trim());
+                Assert.Equal(50, (int)SteppedGame.Field(scoreboard, "MaxScore"));
 
-                    File.WriteAllText(file, "5\n");
-                    game.Frames(1);
-                    Assert.Equal("10", File.ReadAllText(file).Trim());
-                }
-            }
-            finally
-            {
-                if (kept == null)
-                    File.Delete(file);
-                else
-                    File.WriteAllText(file, kept);
+                File.WriteAllText(file, "5\n");
+                game.Frames(1);
+                Assert.Equal("10", File.ReadAllText(file).Trim());
             }
         }
 
