@@ -155,7 +155,7 @@ namespace Game01
                         {
                             myposition[i] = new Rectangle((int)point[i, 0] - (int)myTexture_vec[i].X / 2, (int)point[i, 1] - (int)myTexture_vec[i].Y / 2 + 30, (int)myTexture_vec[i].X, (int)myTexture_vec[i].Y - 30);
                         }
-                        if ((Game1.CurrentPressState && !Game1.OldPressState))
+                        if ((Game1.CurrentPressState && !Game1.OldPressState) && bClickable)
                         {
                             bClick = true;
                             Click_num = i;

@@ -178,7 +178,7 @@ namespace ChineseCheckersGame
                     short xUpButton = (short)((message.WParam.ToInt32() >> 16) & 0xffff);
                     break;
                 case (int)WindowMessages.WM_MOUSEHWHEEL:
-                    int hWheelMouse = message.WParam.ToInt32();
+                    int hWheelMouse = (int)message.WParam.ToInt64();
                     break;
                 default:
                     break;

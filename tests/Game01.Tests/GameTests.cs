@@ -107,6 +107,11 @@ namespace Game01.Tests
                 Assert.Equal(10, game.Get<int>("score"));
                 Assert.Equal(1, game.Cues("wrong"));
                 Assert.DoesNotContain(word, game.WordList[0]);
+
+                // A click during the glow changes neither the answer nor the score.
+                game.ClickPicture(game.Sprite<int>("RightNum"));
+                Assert.False(game.Sprite<bool>("bClickRight"));
+                Assert.Equal(10, game.Get<int>("score"));
             }
         }
 
