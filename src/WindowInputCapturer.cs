@@ -77,9 +77,9 @@ namespace ChineseCheckersGame
             /// </summary>
             WM_MBUTTONUP = 0x0208,
             /// <summary>
-            /// 滑鼠滾輪的WM_MOUSEHWHEEL訊息
+            /// 滑鼠滾輪的WM_MOUSEWHEEL訊息
             /// </summary>
-            WM_MOUSEHWHEEL = 0x020A,
+            WM_MOUSEWHEEL = 0x020A,
             /// <summary>
             /// 按下滑鼠功能鍵的WM_XBUTTONDOWN訊息
             /// </summary>
@@ -89,9 +89,9 @@ namespace ChineseCheckersGame
             /// </summary>
             WM_XBUTTONUP = 0x020C,
             /// <summary>
-            /// 滑鼠橫向滾輪翻轉的WM_MOUSEHWHEEL_TILT訊息
+            /// 滑鼠橫向滾輪翻轉的WM_MOUSEHWHEEL訊息
             /// </summary>
-            WM_MOUSEHWHEEL_TILT = 0x020E,
+            WM_MOUSEHWHEEL = 0x020E,
         }
 
         /// <summary>
@@ -177,8 +177,8 @@ namespace ChineseCheckersGame
                     // Extract the upper 16 bits.
                     short xUpButton = (short)((message.WParam.ToInt32() >> 16) & 0xffff);
                     break;
-                case (int)WindowMessages.WM_MOUSEHWHEEL:
-                    int hWheelMouse = (int)message.WParam.ToInt64();
+                case (int)WindowMessages.WM_MOUSEWHEEL:
+                    int wheelMouse = (int)message.WParam.ToInt64();
                     break;
                 default:
                     break;
