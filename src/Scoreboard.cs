@@ -4,10 +4,7 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using System.Windows.Forms;
 using System.IO;
-using ChineseCheckersGame;
-using System.Reflection.Emit;
 
 namespace Game01
 {
@@ -21,8 +18,8 @@ namespace Game01
         Vector2 scoreStrpos;
         Rectangle ScorelogoPos;
         Vector2 MaxscoreStrpos;
-        Microsoft.Xna.Framework.Graphics.Texture2D[] MyExit = new Texture2D[2];
-        Microsoft.Xna.Framework.Graphics.Texture2D[] MyReplay = new Texture2D[2];
+        Texture2D[] MyExit = new Texture2D[2];
+        Texture2D[] MyReplay = new Texture2D[2];
         Texture2D MyScoreBackground;
         Texture2D MyScorelogo;
         bool bDrawStr = false;
