@@ -24,7 +24,7 @@ namespace Game01
         public bool bClickRight = false;
         public bool bShowlight = false;
 
-        public bool bNexWord = true;
+        public bool bNextWord = true;
 
         public int RightNum = -1;
         public bool bClick = false;
@@ -55,7 +55,7 @@ namespace Game01
             bClickable = true;
             bShowfinish = false;
             bShowlight = false;
-            bNexWord = true;
+            bNextWord = true;
         }
 
         public void Init(GraphicsDevice device)
@@ -84,16 +84,16 @@ namespace Game01
         }
         public void Draw(ref SpriteBatch spriteBatch, ref Texture2D[] myTexture, ref Vector2[] myTexture_vec)
         {
-            int first = 1;
+            int direction = 1;
             if (bOut)
             {
-                first = -1;
+                direction = -1;
                 myTexture_vec[0].X -= 5;
                 myTexture_vec[0].Y -= 5;
             }
             else
             {
-                first = 1;
+                direction = 1;
 
             }
             MouseState curState = Mouse.GetState();
@@ -116,16 +116,16 @@ namespace Game01
                 {
                     if (bOut)
                     {
-                        myTexture_vec[i].X += first * 5;
-                        myTexture_vec[i].Y += first * 5;
+                        myTexture_vec[i].X += direction * 5;
+                        myTexture_vec[i].Y += direction * 5;
                     }
                     if (myTexture_vec[i].X < myTexture[i].Width / 2)
                     {
-                        myTexture_vec[i].X += first * 5;
+                        myTexture_vec[i].X += direction * 5;
                     }
                     else if (myTexture_vec[i].X >= myTexture[i].Width / 2 && myTexture_vec[i].X < myTexture[i].Width)
                     {
-                        myTexture_vec[i].X += first * 10;
+                        myTexture_vec[i].X += direction * 10;
                     }
                     else if (myTexture_vec[i].X >= myTexture[i].Width)
                     {
@@ -135,11 +135,11 @@ namespace Game01
                         myTexture_vec[i].X = 0;
                     if (myTexture_vec[i].Y < myTexture[i].Height / 2)
                     {
-                        myTexture_vec[i].Y += first * 5;
+                        myTexture_vec[i].Y += direction * 5;
                     }
                     else if (myTexture_vec[i].Y >= myTexture[i].Height / 2 && myTexture_vec[i].Y < myTexture[i].Height)
                     {
-                        myTexture_vec[i].Y += first * 10;
+                        myTexture_vec[i].Y += direction * 10;
                     }
                     else if (myTexture_vec[i].Y >= myTexture[i].Height)
                     {
@@ -208,7 +208,7 @@ namespace Game01
                 else if ((myTexture_vec[myTexture.Length - 1].X <= 0 && myTexture_vec[myTexture.Length - 1].Y <= 0 && bOut))
                 {
                     bOut = false;
-                    this.bNexWord = true;
+                    this.bNextWord = true;
                     this.bClick = false;
                     Click_num = -1;
                     bShowfinish = false;

@@ -339,7 +339,7 @@ namespace Game01
         Cue BackGroundmusic;
         static int TimeOutLimit = 2 * 1000;
         double timeoutCount = 0;
-        bool bread = false;
+        bool bRead = false;
         int wordNum = 0;
 
         public static bool OldPressState = false; //前一刻左键触发状态
@@ -604,10 +604,10 @@ namespace Game01
                 DrawControl(mouseState);
                 DrawNewPics_Score();
                 mySprite.Draw(ref spriteBatch, ref myTexture, ref myTexture_vec);
-                if (mySprite.bShowfinish && !bread)
+                if (mySprite.bShowfinish && !bRead)
                 {
                     sound_bank.PlayCue(ReadWord.ToLower());
-                    bread = true;
+                    bRead = true;
                 }
             }
             else if (bStop)
@@ -672,10 +672,10 @@ namespace Game01
             {
                 Size += WordList[i].Count;
             }
-            if (mySprite.bNexWord && Size > 0)
+            if (mySprite.bNextWord && Size > 0)
             {
                 int[] Num = new int[] { -1, -1, -1, -1, -1 };
-                bread = false;
+                bRead = false;
                 mySprite.bClickable = true;
                 EveryGroup_WordNum++;
                 if (EveryGroup_WordNum >= 3 || WordList[Group_num].Count <= 0)
@@ -731,7 +731,7 @@ namespace Game01
                         myTexture[i] = Content.Load<Texture2D>(Words[Group_num][Num[i]]);
                     }
                 }
-                mySprite.bNexWord = false;
+                mySprite.bNextWord = false;
             }
             else if (Size <= 0)
             {
@@ -905,7 +905,7 @@ namespace Game01
             score = 0;
             Group_num = 0;
             EveryGroup_WordNum = -1;
-            bread = false;
+            bRead = false;
             mySprite.Init();
             myScoreboard.InitData();
 

@@ -63,7 +63,7 @@ namespace Game01.Tests
         public void NextWord()
         {
             object sprite = Field(this, "mySprite");
-            sprite.GetType().GetField("bNexWord").SetValue(sprite, true);
+            sprite.GetType().GetField("bNextWord").SetValue(sprite, true);
             Frames(1);
         }
 
