@@ -509,11 +509,11 @@ namespace Game01
             GamePadState compState = new GamePadState(gamePadState.ThumbSticks,
                 gamePadState.Triggers, gamePadState.Buttons, gamePadState.DPad);
 
-            bool KbAct = keyboardState.GetPressedKeys().Length == 0;
-            bool padAct = blankGamePadState == compState;
-            if (KbAct)
+            bool KbIdle = keyboardState.GetPressedKeys().Length == 0;
+            bool padIdle = blankGamePadState == compState;
+            if (KbIdle)
             {
-                if (padAct)
+                if (padIdle)
                     return false;
             }
             return true;
